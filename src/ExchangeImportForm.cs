@@ -249,14 +249,14 @@ public sealed partial class ExchangeImportForm : Form
     private void RunImport()
     {
         // A missing or demo licence goes through the activation dialog. Both outcomes set isDemo,
-        // and only the pl() branch imports anything. If the dialog is not closed with OK, nothing
+        // and only the Verify_key_available() branch imports anything. If the dialog is not closed with OK, nothing
         // is imported and DialogResult is left unchanged.
         if ((this.licensing.MyLicense == null) || this.licensing.MyLicense.IsDemo)
         {
             ActivationForm activationForm = new ActivationForm();
             if (activationForm.ShowDialog() == DialogResult.OK)
             {
-                if (activationForm.pl())
+                if (activationForm.Verify_key_available())
                 {
                     this.isDemo = true;
                     this.ImportAll();

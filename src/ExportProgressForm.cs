@@ -72,6 +72,7 @@ public sealed partial class ExportProgressForm : Form
         FilteredDateEnd = toDate;
         IsLog = mLogStatus;
         SetLogPath(logFolderPath);
+        destinationPath = logFolderPath;
         IsDestinationFolder = destinationFolderStatus;
         // From here on, folder paths given to GetFolderInfo, FolderExists and CreateFolder treat
         // '/' as the separator between levels.

@@ -137,10 +137,12 @@ public sealed class FolderExportForm : System.Windows.Forms.Form
 		}
 	}
 	//will enumerate all folder and subfolders
-	private TreeNode AddChildNode(FolderInfo finfo)
+	internal static TreeNode AddChildNode(FolderInfo finfo)
 	{
 		//Fill the TreeView
 		TreeNode treeNode = new TreeNode(finfo.DisplayName + " (" + finfo.ContentCount + ")");
+		// The progress form finds the folder again by this name and the entry id in Tag.
+		treeNode.Name = finfo.DisplayName;
 		// The entry id in Tag lets a node be mapped back to its folder.
 		treeNode.Tag = finfo.EntryIdString;
 		try
