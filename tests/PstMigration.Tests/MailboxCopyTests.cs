@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Aspose.Email.Storage.Pst;
+using Xunit;
+
+/// <summary>
+/// ExportProgressForm copying a .pst's folders into the signed-in mailbox, constructed with what
+/// FolderExportForm's Start passes once past the licence gate.
+/// </summary>
+public class MailboxCopyTests
+{
+    private const string Folders =
+        "<folder name=\"Inbox\" class=\"IPF.Note\"><message subject=\"Read one\" from=\"a@example.org\" to=\"b@example.org\" date=\"2024-03-02T09:00:00\" read=\"true\"/>" +
+        "<message subject=\"Unread one\" from=\"a@example.org\" to=\"b@example.org\" date=\"2024-04-10T18:30:00\"/>" +
+        "<folder name=\"Projects\" class=\"IPF.Note\"><message subject=\"Plan\" date=\"2024-03-15T12:00:00\"/></folder></folder>" +
+        "<folder name=\"Sent Items\" class=\"IPF.Note\"><message subject=\"Sent\" date=\"2024-03-03T10:00:00\"/></folder>";
+
+    internal static DialogResult Copy(Workspace work, string pstPath, string mode, string option, Action<TreeView> check = null, bool trial = false,
+        bool existing = true, string label = "", bool dates = false, DateTime from = default(DateTime), DateTime to = default(DateTime),
+        bool log = false, string destination = "", bool destinationFolder = false)
+    {
+        using (PersonalStorage pst = PersonalStorage.FromStream(new FileStream(pstPath, FileMode.Open, FileAccess.Read)))
+        {
+            TreeView tree = Workspace.FolderWindowTree(pst, pstPath);
+            check?.Invoke(tree);
+            return new ExportProgressForm(work.SignIn(), pst, tree, pstPath, mode, option, trial, existing, label, dates, from, to, log, destination, destinationFolder).ShowDialog();
+        }
+    }
+
+    private static DialogResult CopyAll(Workspace work, string pstPath, bool trial = false, string label = "", bool dates = false,
+        DateTime from = default(DateTime), DateTime to = default(DateTime), bool log = false, string destination = "")
+    {
+        return Copy(work, pstPath, StringTable.aso(40040196), StringTable.aso(40040222), null, trial, true, label, dates, from, to, log, destination);
+    }
+
+    [Fact]
+    public void AllFoldersLandInTheMailboxFoldersOfTheSameNameWithTheirReadState()
+    {
+        using (Workspace work = new Workspace())
+        {
+            Assert.Equal(DialogResult.OK, CopyAll(work, work.Pst("a.pst", Folders)));
+            string inbox = Path.Combine(work.Mailbox(), "Inbox");
+            Assert.Equal(new[] { "Read one", "Unread one" }, work.Subjects(inbox));
+            Assert.Equal(new[] { "Plan" }, work.Subjects(Path.Combine(inbox, "Projects")));
+            Assert.Equal(new[] { "Sent" }, work.Subjects(Path.Combine(work.Mailbox(), "Sent Items")));
+            Assert.Equal(new[] { "Read one" }, Directory.GetFiles(inbox, "*.eml").Select(f => MimeKit.MimeMessage.Load(f))
+                .Where(m => m.Headers["X-Read"] == "true").Select(m => m.Subject));
+        }
+    }
+
+    [Fact]
+    public void AllFoldersWithALabelLandUnderANewFolderOfThatName()
+    {
+        using (Workspace work = new Workspace())
+        {
+            Assert.Equal(DialogResult.OK, CopyAll(work, work.Pst("a.pst", Folders), label: "Old mail"));
+            string labelled = Path.Combine(work.Mailbox(), "Old mail");
+            Assert.Equal(new[] { "Read one", "Unread one" }, work.Subjects(Path.Combine(labelled, "Inbox")));
+            Assert.Equal(new[] { "Plan" }, work.Subjects(Path.Combine(labelled, "Inbox", "Projects")));
+            Assert.Equal(new[] { "Sent" }, work.Subjects(Path.Combine(labelled, "Sent Items")));
+            Assert.Empty(work.Subjects(Path.Combine(work.Mailbox(), "Inbox")));
+        }
+    }
+
+    [Fact]
+    public void SingleModeCopiesOnlyTheCheckedFolders()
+    {
+        using (Workspace work = new Workspace())
+        {
+            DialogResult result = Copy(work, work.Pst("a.pst", Folders), StringTable.aso(40040302), StringTable.aso(40040222), tree =>
+            {
+                tree.Nodes[0].Checked = false;
+                tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            });
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(new[] { "Plan" }, work.Subjects(Path.Combine(work.Mailbox(), "Projects")));
+            Assert.Empty(work.Subjects(Path.Combine(work.Mailbox(), "Inbox")));
+            Assert.Empty(work.Subjects(Path.Combine(work.Mailbox(), "Sent Items")));
+        }
+    }
+
+    [Fact]
+    public void DestinationFolderPlacementShowsTheErrorDialogAndCopiesNothing()
+    {
+        using (Workspace work = new Workspace())
+        using (DialogWatcher watcher = new DialogWatcher().On<ErrorDialog>(dialog =>
+        {
+            dialog.Close();
+            Application.OpenForms.OfType<ExportProgressForm>().Single().BeginInvoke(new MethodInvoker(Application.OpenForms.OfType<ExportProgressForm>().Single().Close));
+        }))
+        {
+            DialogResult result = Copy(work, work.Pst("a.pst", Folders), StringTable.aso(40040196), StringTable.aso(40040222), existing: false, destinationFolder: true);
+            Assert.NotEqual(DialogResult.OK, result);
+            Assert.Equal(new[] { "ErrorDialog" }, watcher.Seen);
+            Assert.Empty(Directory.GetFiles(work.Mailbox(), "*.eml", SearchOption.AllDirectories));
+        }
+    }
+
+    [Fact]
+    public void DateFilterKeepsWholeDaysAtBothEndsAndTheLogGetsItsLines()
+    {
+        using (Workspace work = new Workspace())
+        {
+            string pst = work.Pst("a.pst", "<folder name=\"Inbox\"><message subject=\"Before\" date=\"2024-02-29T23:59:00\"/>" +
+                "<message subject=\"First day late\" date=\"2024-03-01T23:30:00\"/><message subject=\"Last day\" date=\"2024-03-31T23:59:00\"/>" +
+                "<message subject=\"After\" date=\"2024-04-01T00:10:00\"/></folder>");
+            string logs = Path.Combine(work.Dir, "logs");
+            Assert.Equal(DialogResult.OK, CopyAll(work, pst, dates: true, from: new DateTime(2024, 3, 1, 12, 0, 0), to: new DateTime(2024, 3, 31, 8, 0, 0), log: true, destination: logs));
+            Assert.Equal(new[] { "First day late", "Last day" }, work.Subjects(Path.Combine(work.Mailbox(), "Inbox")));
+            string log = Directory.GetFiles(work.Dir, "logs" + StringTable.aso(40041047) + "*").Single();
+            Assert.Equal(new[] { StringTable.aso(40041388), StringTable.aso(40041420) }, File.ReadAllLines(log).Select(l => l.Substring(l.Length - 8)));
+        }
+    }
+
+    [Fact]
+    public void TrialRunCopiesAtMostTwentyItemsAFolder()
+    {
+        using (Workspace work = new Workspace())
+        {
+            string pst = work.Pst("a.pst", "<folder name=\"Inbox\">" + Workspace.Messages(25, "2024-03-02T09:00:00") +
+                "<folder name=\"Old\">" + Workspace.Messages(21, "2024-03-02T09:00:00") + "</folder></folder>");
+            Assert.Equal(DialogResult.OK, CopyAll(work, pst, trial: true));
+            Assert.Equal(20, work.Subjects(Path.Combine(work.Mailbox(), "Inbox")).Length);
+            Assert.Equal(20, work.Subjects(Path.Combine(work.Mailbox(), "Inbox", "Old")).Length);
+        }
+    }
+
+    [Fact]
+    public void SignInToAnAddressThatIsNoFolderHereIsRefusedAndTheDialogStays()
+    {
+        using (Workspace work = new Workspace())
+        using (DialogWatcher watcher = new DialogWatcher().OnMessageBox())
+        {
+            SourceSelectionForm signIn = new SourceSelectionForm();
+            watcher.On<SourceSelectionForm>(form =>
+            {
+                DialogWatcher.Find<TextBox>(form, "txtServer").Text = "https://outlook.example.invalid/EWS/Exchange.asmx";
+                DialogWatcher.Find<TextBox>(form, "txtUser").Text = "bob@example.org";
+                DialogWatcher.Find<Button>(form, "btnOk").PerformClick();
+                Assert.True(form.Visible);
+                DialogWatcher.Find<TextBox>(form, "txtServer").Text = work.Server;
+                DialogWatcher.Find<Button>(form, "btnOk").PerformClick();
+            });
+            Assert.Equal(DialogResult.OK, signIn.ShowDialog());
+            Assert.Equal(new[] { "SourceSelectionForm", "MessageBox:Unable to connect to the remote server https://outlook.example.invalid/EWS/Exchange.asmx" }, watcher.Seen);
+            Assert.Equal(Path.Combine(work.Server, "bob@example.org"), signIn.GetClient().MailboxInfo.RootUri);
+        }
+    }
+}
