@@ -1,11 +1,40 @@
 using System;
+using Aspose.Email.Mapi;
+using Aspose.Email.Storage.Pst;
 
 /// <summary>
-/// The UI steps of the per-pair, per-folder and per-message contexts, run through Invoke like
-/// MailFolderContext and MailMessageContext.
+/// The UI steps of the per-pair, per-folder and per-message contexts, run through Invoke. They do
+/// what MailFolderContext and MailMessageContext do, through the shared steps below.
 /// </summary>
 partial class ExchangeImportForm
 {
+    private void InitProgress(FolderInfo folder)
+    {
+        if (this.isDemo)
+        {
+            this.progressBar.Maximum = 20;
+        }
+        else
+        {
+            this.progressBar.Maximum = folder.ContentCount;
+        }
+        this.progressBar.Value = 0;
+        this.statusLabel.Text = StringTable.aso(40015726) + folder.DisplayName + StringTable.aso(40040983);
+    }
+
+    private void StepProgress()
+    {
+        if (this.progressBar.Value < this.progressBar.Maximum)
+        {
+            this.progressBar.Value++;
+        }
+    }
+
+    private void SetMessageStatus(FolderInfo folder, MapiMessage message)
+    {
+        this.statusLabel.Text = StringTable.aso(40015752) + folder.DisplayName + StringTable.aso(40040989) + message.Subject + StringTable.aso(40040983);
+    }
+
     private sealed partial class ImportItemContext
     {
         internal void ayc()
@@ -18,24 +47,12 @@ partial class ExchangeImportForm
     {
         internal void ayg()
         {
-            if (this.Owner.isDemo)
-            {
-                this.Owner.progressBar.Maximum = 20;
-            }
-            else
-            {
-                this.Owner.progressBar.Maximum = this.Folder.ContentCount;
-            }
-            this.Owner.progressBar.Value = 0;
-            this.Owner.statusLabel.Text = StringTable.aso(40015726) + this.Folder.DisplayName + StringTable.aso(40040983);
+            this.Owner.InitProgress(this.Folder);
         }
 
         internal void ayh()
         {
-            if (this.Owner.progressBar.Value < this.Owner.progressBar.Maximum)
-            {
-                this.Owner.progressBar.Value++;
-            }
+            this.Owner.StepProgress();
         }
 
         internal void ayi()
@@ -48,7 +65,7 @@ partial class ExchangeImportForm
     {
         internal void ayl()
         {
-            this.Parent.Owner.statusLabel.Text = StringTable.aso(40015752) + this.Parent.Folder.DisplayName + StringTable.aso(40040989) + this.Message.Subject + StringTable.aso(40040983);
+            this.Parent.Owner.SetMessageStatus(this.Parent.Folder, this.Message);
         }
     }
 
@@ -56,24 +73,12 @@ partial class ExchangeImportForm
     {
         internal void ays()
         {
-            if (this.Owner.isDemo)
-            {
-                this.Owner.progressBar.Maximum = 20;
-            }
-            else
-            {
-                this.Owner.progressBar.Maximum = this.Folder.ContentCount;
-            }
-            this.Owner.progressBar.Value = 0;
-            this.Owner.statusLabel.Text = StringTable.aso(40015726) + this.Folder.DisplayName + StringTable.aso(40040983);
+            this.Owner.InitProgress(this.Folder);
         }
 
         internal void ayt()
         {
-            if (this.Owner.progressBar.Value < this.Owner.progressBar.Maximum)
-            {
-                this.Owner.progressBar.Value++;
-            }
+            this.Owner.StepProgress();
         }
 
         internal void ayu()
@@ -86,7 +91,7 @@ partial class ExchangeImportForm
     {
         internal void ayo()
         {
-            this.Parent.Owner.statusLabel.Text = StringTable.aso(40015752) + this.Parent.Folder.DisplayName + StringTable.aso(40040989) + this.Message.Subject + StringTable.aso(40040983);
+            this.Parent.Owner.SetMessageStatus(this.Parent.Folder, this.Message);
         }
     }
 
@@ -94,24 +99,12 @@ partial class ExchangeImportForm
     {
         internal void ayy()
         {
-            if (this.Owner.isDemo)
-            {
-                this.Owner.progressBar.Maximum = 20;
-            }
-            else
-            {
-                this.Owner.progressBar.Maximum = this.Folder.ContentCount;
-            }
-            this.Owner.progressBar.Value = 0;
-            this.Owner.statusLabel.Text = StringTable.aso(40015726) + this.Folder.DisplayName + StringTable.aso(40040983);
+            this.Owner.InitProgress(this.Folder);
         }
 
         internal void ayz()
         {
-            if (this.Owner.progressBar.Value < this.Owner.progressBar.Maximum)
-            {
-                this.Owner.progressBar.Value++;
-            }
+            this.Owner.StepProgress();
         }
 
         internal void aza()
@@ -124,7 +117,7 @@ partial class ExchangeImportForm
     {
         internal void azd()
         {
-            this.Parent.Owner.statusLabel.Text = StringTable.aso(40015752) + this.Parent.Folder.DisplayName + StringTable.aso(40040989) + this.Message.Subject + StringTable.aso(40040983);
+            this.Parent.Owner.SetMessageStatus(this.Parent.Folder, this.Message);
         }
     }
 }
