@@ -97,7 +97,9 @@ namespace Aspose.Email
 
         internal MimeMessage ToMime(bool html = false)
         {
-            MimeMessage mime = new MimeMessage { Subject = Subject, Date = Date };
+            MimeMessage mime = new MimeMessage { Subject = Subject };
+            if (Date != DateTime.MinValue)
+                mime.Date = Date;
             if (!string.IsNullOrEmpty(From))
                 mime.From.Add(MailboxAddress.Parse(From));
             mime.To.AddRange(To.Select(MailboxAddress.Parse));
