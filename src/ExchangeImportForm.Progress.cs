@@ -1,4 +1,3 @@
-using System;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 

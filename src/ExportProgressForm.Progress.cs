@@ -1,15 +1,21 @@
-using System;
+using Aspose.Email.Mapi;
 
 /// <summary>
-/// The status lines of the per-item holders, shown like ContactCopyProgress.ShowContactStatus.
+/// The status lines of the per-item holders, the same line ContactCopyProgress.ShowContactStatus
+/// shows.
 /// </summary>
 partial class ExportProgressForm
 {
+    private void ShowItemStatus(MapiMessage message)
+    {
+        lblFileInformation.Text = StringTable.aso(40040950) + selectedDisplayName + StringTable.aso(40040989) + message.Subject + "...";
+    }
+
     private sealed partial class PstContentProgress
     {
         internal void ShowContentStatus()
         {
-            form.lblFileInformation.Text = StringTable.aso(40040950) + form.selectedDisplayName + StringTable.aso(40040989) + message.Subject + "...";
+            form.ShowItemStatus(message);
         }
     }
 
@@ -17,7 +23,7 @@ partial class ExportProgressForm
     {
         internal void ShowContentStatus()
         {
-            form.lblFileInformation.Text = StringTable.aso(40040950) + form.selectedDisplayName + StringTable.aso(40040989) + message.Subject + "...";
+            form.ShowItemStatus(message);
         }
     }
 
@@ -25,7 +31,7 @@ partial class ExportProgressForm
     {
         internal void ShowDeliveryStatus()
         {
-            form.lblFileInformation.Text = StringTable.aso(40040950) + form.selectedDisplayName + StringTable.aso(40040989) + message.Subject + "...";
+            form.ShowItemStatus(message);
         }
     }
 
@@ -33,7 +39,7 @@ partial class ExportProgressForm
     {
         internal void ShowCopyStatus()
         {
-            form.lblFileInformation.Text = StringTable.aso(40040950) + form.selectedDisplayName + StringTable.aso(40040989) + message.Subject + "...";
+            form.ShowItemStatus(message);
         }
     }
 
@@ -41,7 +47,7 @@ partial class ExportProgressForm
     {
         internal void ShowSendStatus()
         {
-            form.lblFileInformation.Text = StringTable.aso(40040950) + form.selectedDisplayName + StringTable.aso(40040989) + message.Subject + "...";
+            form.ShowItemStatus(message);
         }
     }
 }
