@@ -137,7 +137,12 @@ public sealed partial class ExchangeImportForm : Form
         if (e.IsAvailable)
         {
             this.Invoke(new MethodInvoker(this.SetPauseButtonToPause));
-            this.workerThread.Resume();
+            // Only a worker that is still suspended is resumed: the user may have resumed it
+            // already, or it may have finished.
+            if ((this.workerThread.ThreadState & (System.Threading.ThreadState.Suspended | System.Threading.ThreadState.SuspendRequested)) != 0)
+            {
+                this.workerThread.Resume();
+            }
             if (this.loggingEnabled)
             {
                 // Each log line opens the file in append mode and closes it again, so the worker
@@ -161,7 +166,10 @@ public sealed partial class ExchangeImportForm : Form
             this.Invoke(new MethodInvoker(this.SetPauseButtonToResume));
             // The worker is suspended before the message box appears, and the box is shown on the
             // network event thread, so the import stays stopped while it is open.
-            this.workerThread.Suspend();
+            if (this.workerThread.IsAlive)
+            {
+                this.workerThread.Suspend();
+            }
             if (this.loggingEnabled)
             {
                 StreamWriter writer2 = new StreamWriter(this.GetLogPath(), true);
@@ -183,11 +191,15 @@ public sealed partial class ExchangeImportForm : Form
 
     private void OnCancelClick(object sender, EventArgs e)
     {
-        // ThreadState is a flags value, so this test is true only while the worker is plain
-        // Running. While it is suspended by pause or network loss, or blocked in Invoke or a
-        // dialog, the click does nothing and the form stays open.
-        if ((this.workerThread != null) && (this.workerThread.ThreadState == System.Threading.ThreadState.Running))
+        // The worker is aborted whatever its state: running, blocked in Invoke or a dialog,
+        // suspended by pause or network loss (resumed first, since a suspended thread cannot take
+        // the abort), or finished.
+        if (this.workerThread != null)
         {
+            if ((this.workerThread.ThreadState & (System.Threading.ThreadState.Suspended | System.Threading.ThreadState.SuspendRequested)) != 0)
+            {
+                this.workerThread.Resume();
+            }
             this.workerThread.Abort();
             this.DialogResult = DialogResult.Abort;
             base.Close();
@@ -221,8 +233,11 @@ public sealed partial class ExchangeImportForm : Form
             }
             this.pauseButton.Text = StringTable.aso(40042034);
             // The log line is written before the suspend, so the entry goes to the file even if
-            // the worker had the file open at that moment.
-            this.workerThread.Suspend();
+            // the worker had the file open at that moment. A finished worker is not suspended.
+            if (this.workerThread.IsAlive)
+            {
+                this.workerThread.Suspend();
+            }
         }
         else
         {
@@ -242,7 +257,10 @@ public sealed partial class ExchangeImportForm : Form
                 }
             }
             this.pauseButton.Text = StringTable.aso(40042007);
-            this.workerThread.Resume();
+            if (this.workerThread.IsAlive)
+            {
+                this.workerThread.Resume();
+            }
         }
     }
 
@@ -322,7 +340,8 @@ public sealed partial class ExchangeImportForm : Form
                         ExchangeMailboxInfo info = this.GetEwsClient().GetMailboxInfo(context.Pair.GetSecond());
                         // The data file is opened read-only with FileShare.Read, so another reader
                         // can keep it open during the import.
-                        using (PersonalStorage storage = PersonalStorage.FromStream(new FileStream(context.Pair.GetFirst(), FileMode.Open, FileAccess.Read, FileShare.Read)))
+                        using (FileStream file = new FileStream(context.Pair.GetFirst(), FileMode.Open, FileAccess.Read, FileShare.Read))
+                        using (PersonalStorage storage = PersonalStorage.FromStream(file))
                         {
                             // The branch order makes the calendar and contact flags take
                             // precedence over useDefaultFolders and targetFolderName. When either
@@ -948,6 +967,7 @@ public sealed partial class ExchangeImportForm : Form
                         calendar = (MapiCalendar) class3.Message.ToMapiMessageItem();
                         MemoryStream stream = new MemoryStream();
                         calendar.Save(stream, AppointmentSaveFormat.Msg);
+                        stream.Position = 0;
                         message = MailMessage.Load(stream);
                     }
                     else if (class3.Parent.Folder.ContainerClass == StringTable.aso(40041751))
@@ -955,6 +975,7 @@ public sealed partial class ExchangeImportForm : Form
                         MapiContact contact = (MapiContact) class3.Message.ToMapiMessageItem();
                         MemoryStream stream2 = new MemoryStream();
                         contact.Save(stream2, ContactSaveFormat.VCard);
+                        stream2.Position = 0;
                         message = MailMessage.Load(stream2);
                     }
                     else if (class3.Parent.Folder.ContainerClass == StringTable.aso(40041761))
@@ -962,6 +983,7 @@ public sealed partial class ExchangeImportForm : Form
                         MapiJournal journal = (MapiJournal) class3.Message.ToMapiMessageItem();
                         MemoryStream stream3 = new MemoryStream();
                         journal.Save(stream3);
+                        stream3.Position = 0;
                         message = MailMessage.Load(stream3);
                     }
                     else if (class3.Parent.Folder.ContainerClass == StringTable.aso(40041779))
@@ -969,6 +991,7 @@ public sealed partial class ExchangeImportForm : Form
                         MapiNote note = (MapiNote) class3.Message.ToMapiMessageItem();
                         MemoryStream stream4 = new MemoryStream();
                         note.Save(stream4, NoteSaveFormat.Msg);
+                        stream4.Position = 0;
                         message = MailMessage.Load(stream4);
                     }
                     else if (class3.Parent.Folder.ContainerClass == StringTable.aso(40041822))
@@ -976,6 +999,7 @@ public sealed partial class ExchangeImportForm : Form
                         MapiTask task = (MapiTask) class3.Message.ToMapiMessageItem();
                         MemoryStream stream5 = new MemoryStream();
                         task.Save(stream5, TaskSaveFormat.Msg);
+                        stream5.Position = 0;
                         message = MailMessage.Load(stream5);
                     }
                     else
@@ -990,16 +1014,15 @@ public sealed partial class ExchangeImportForm : Form
                         {
                             if ((calendar.EndDate.Date >= this.dateFrom.Date) && (calendar.EndDate.Date <= this.dateTo.Date))
                             {
-                                // Appointments go to the calendar of the client's own MailboxInfo,
-                                // not to the mailboxInfo argument. They are sent as a fresh TNEF
-                                // conversion of the source message, not as the MSG round trip
-                                // built above.
-                                this.GetEwsClient().AppendMessage(this.GetEwsClient().MailboxInfo.CalendarUri, class3.Message.ToMailMessage(new MailConversionOptions { ConvertAsTnef = true }));
+                                // Appointments go to the calendar of the mailbox being imported
+                                // into. They are sent as a fresh TNEF conversion of the source
+                                // message, not as the MSG round trip built above.
+                                this.GetEwsClient().AppendMessage(mailboxInfo.CalendarUri, class3.Message.ToMailMessage(new MailConversionOptions { ConvertAsTnef = true }));
                             }
                         }
                         else
                         {
-                            this.GetEwsClient().AppendMessage(this.GetEwsClient().MailboxInfo.CalendarUri, class3.Message.ToMailMessage(new MailConversionOptions { ConvertAsTnef = true }));
+                            this.GetEwsClient().AppendMessage(mailboxInfo.CalendarUri, class3.Message.ToMailMessage(new MailConversionOptions { ConvertAsTnef = true }));
                         }
                     }
                     else if (this.filterByDate)
@@ -1109,6 +1132,7 @@ public sealed partial class ExchangeImportForm : Form
                     {
                         MemoryStream stream = new MemoryStream();
                         base2.Save(stream, ContactSaveFormat.VCard);
+                        stream.Position = 0;
                         MailMessage message = MailMessage.Load(stream);
                         this.GetEwsClient().AppendMessage(info2.Uri, message);
                     }
@@ -1201,6 +1225,7 @@ public sealed partial class ExchangeImportForm : Form
                     // The MSG copy is saved before the date test, so every item is serialised even
                     // if it is then skipped.
                     calendar.Save(stream, AppointmentSaveFormat.Msg);
+                    stream.Position = 0;
                     if (this.filterByDate)
                     {
                         if ((calendar.EndDate.Date >= this.dateFrom.Date) && (calendar.EndDate.Date <= this.dateTo.Date))
@@ -1260,6 +1285,16 @@ public sealed partial class ExchangeImportForm : Form
         catch (Exception)
         {
         }
+    }
+
+    /// <summary>
+    /// The network event is static, so the form leaves it when it closes; otherwise the event
+    /// would keep the form alive and call Invoke on it after it is gone.
+    /// </summary>
+    protected override void OnFormClosed(FormClosedEventArgs e)
+    {
+        NetworkChange.NetworkAvailabilityChanged -= new NetworkAvailabilityChangedEventHandler(this.OnNetworkAvailabilityChanged);
+        base.OnFormClosed(e);
     }
 
     protected override void Dispose(bool disposing)

@@ -185,6 +185,7 @@ namespace Aspose.Email.Clients.Exchange.WebService
         {
             MemoryStream card = new MemoryStream();
             contact.Save(card, ContactSaveFormat.VCard);
+            card.Position = 0;
             return AppendMessage(MailboxInfo.ContactsUri, MailMessage.Load(card));
         }
 

@@ -57,11 +57,10 @@ namespace Aspose.Email
         /// <summary>The item's message class, kept by a conversion with ConvertAsTnef.</summary>
         public string MessageClass { get; set; }
 
-        /// <summary>Reads from the stream's start: the stand-in's item form, a vCard, or MIME.</summary>
+        /// <summary>Reads from the stream's current position: the stand-in's item form, a vCard, or MIME.</summary>
         public static MailMessage Load(Stream stream)
         {
-            stream.Position = 0;
-            byte[] bytes = new BinaryReader(stream).ReadBytes((int)stream.Length);
+            byte[] bytes = new BinaryReader(stream).ReadBytes((int)(stream.Length - stream.Position));
             string text = Encoding.UTF8.GetString(bytes);
             if (text.StartsWith("<"))
                 return new MapiMessage(XElement.Parse(text)).ToMailMessage(new MailConversionOptions { ConvertAsTnef = true });

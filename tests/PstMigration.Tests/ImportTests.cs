@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Aspose.Email.Clients.Exchange.WebService;
 using Xunit;
@@ -10,7 +11,7 @@ using Xunit;
 /// <summary>ExchangeImportForm importing whole .pst files into mailboxes, behind its licence check.</summary>
 public class ImportTests
 {
-    private const string Folders =
+    internal const string Folders =
         "<folder name=\"Inbox\" standard=\"Inbox\"><message subject=\"Hello\" date=\"2024-03-02T09:00:00\"/>" +
         "<folder name=\"Projects\"><message subject=\"Plan\" date=\"2024-03-15T12:00:00\"/></folder></folder>" +
         "<folder name=\"Calendar\" class=\"IPF.Appointment\" standard=\"Appointments\"><message class=\"IPM.Appointment\" subject=\"Review\" end=\"2024-03-05T11:00:00\"/>" +
@@ -27,9 +28,9 @@ public class ImportTests
 
     private static ExchangeImportForm Import(IEWSClient client, List<StringPair> pairs, bool demo = false, bool own = true, string target = "",
         bool dates = false, DateTime from = default(DateTime), DateTime to = default(DateTime), bool log = false, string logDirectory = "",
-        bool calendars = false, bool contacts = false)
+        bool calendars = false, bool contacts = false, bool appointments = false)
     {
-        ExchangeImportForm form = new ExchangeImportForm(client, pairs, demo, own, target, dates, from, to, log, logDirectory, calendars, contacts, false);
+        ExchangeImportForm form = new ExchangeImportForm(client, pairs, demo, own, target, dates, from, to, log, logDirectory, calendars, contacts, appointments);
         Assert.NotEqual(IntPtr.Zero, form.Handle);
         typeof(ExchangeImportForm).GetMethod("ImportAll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
         return form;
@@ -38,6 +39,8 @@ public class ImportTests
     [Fact]
     public void StartWithTwoPairsSignsInAndTheLicenceCheckRefuses()
     {
+        ExchangeImportForm import = null;
+        Exception networkError = null;
         using (Workspace work = new Workspace())
         using (DialogWatcher watcher = new DialogWatcher()
             .On<SourceSelectionForm>(form =>
@@ -50,14 +53,21 @@ public class ImportTests
             .On<DemoNoticeForm>(form =>
             {
                 DialogWatcher.Find<Button>(form, "btnOk").PerformClick();
-                ExchangeImportForm import = Application.OpenForms.OfType<ExchangeImportForm>().Single();
-                import.BeginInvoke(new MethodInvoker(import.Close));
+                import = Application.OpenForms.OfType<ExchangeImportForm>().Single();
+                import.BeginInvoke(new MethodInvoker(() =>
+                {
+                    DialogWatcher.AwaitWorker(import, "workerThread");
+                    networkError = Record.Exception(() => DialogWatcher.NetworkChanged(import, "OnNetworkAvailabilityChanged", true));
+                    import.Close();
+                }));
             }))
         {
             int result = (int)typeof(ExchangeImportForm).Assembly.EntryPoint.Invoke(null, new object[] { new[] { work.Pst("a.pst", Folders), "bob@example.org", work.Pst("b.pst", Folders), "ann@example.org" } });
             Assert.Equal(0, result);
             Assert.Equal(new[] { "SourceSelectionForm", "ActivationForm", "DemoNoticeForm" }, watcher.Seen);
             Assert.Empty(Directory.GetFiles(work.Server, "*.eml", SearchOption.AllDirectories));
+            Assert.Null(networkError);
+            Assert.DoesNotContain(import, DialogWatcher.NetworkSubscribers());
         }
     }
 
@@ -89,6 +99,23 @@ public class ImportTests
             Assert.Equal(new[] { "Calendar", "Contacts", "Inbox" }, Directory.GetDirectories(Path.Combine(work.Mailbox(), "Imported")).SelectMany(Directory.GetDirectories).Select(Path.GetFileName).OrderBy(n => n));
             Assert.Equal(new[] { "Hello", "Hello" }, work.Subjects(Path.Combine(perFile, "Inbox")));
             Assert.Equal(new[] { "Plan", "Plan" }, work.Subjects(Path.Combine(perFile, "Inbox", "Projects")));
+        }
+    }
+
+    [Fact]
+    public void TargetFolderImportConvertsTypedFoldersAndSendsAppointmentsToTheTargetMailboxCalendar()
+    {
+        using (Workspace work = new Workspace())
+        {
+            string pst = work.Pst("a.pst", "<folder name=\"Meetings\" class=\"" + StringTable.aso(40041737) + "\"><message class=\"IPM.Appointment\" subject=\"Review\" end=\"2024-03-05T11:00:00\"/></folder>" +
+                "<folder name=\"People\" class=\"" + StringTable.aso(40041751) + "\"><message class=\"IPM.Contact\" subject=\"Ann\" name=\"Ann Lee\" email=\"ann@example.org\"/></folder>");
+            string perFile = Path.Combine(work.Mailbox(), "Imported", "a" + StringTable.aso(40026143) + DateTime.UtcNow.ToLongDateString() + StringTable.aso(40026134));
+            Import(work.SignIn("admin@example.org"), new List<StringPair> { Pair(pst, "bob@example.org") }, own: false, target: "Imported");
+            Assert.Equal(new[] { "Review" }, work.Subjects(Path.Combine(perFile, "Meetings")));
+            Assert.Equal(new[] { "Ann Lee" }, work.Subjects(Path.Combine(perFile, "People")));
+            Import(work.SignIn("admin@example.org"), new List<StringPair> { Pair(pst, "bob@example.org") }, own: false, target: "Imported", appointments: true);
+            Assert.Equal(new[] { "Review" }, work.Subjects(Path.Combine(work.Mailbox(), "Calendar")));
+            Assert.Empty(work.Subjects(Path.Combine(work.Mailbox("admin@example.org"), "Calendar")));
         }
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -77,6 +78,29 @@ internal sealed class DialogWatcher : IDisposable
     public static T Find<T>(Control parent, string name) where T : Control
     {
         return (T)parent.Controls.Find(name, true).Single();
+    }
+
+    /// <summary>Pumps the form's thread until the worker thread in that field has ended.</summary>
+    public static void AwaitWorker(Form form, string field)
+    {
+        Thread worker = (Thread)Field(form, field);
+        while (worker.IsAlive)
+            Application.DoEvents();
+    }
+
+    /// <summary>Calls the form's handler of NetworkChange.NetworkAvailabilityChanged as the event would.</summary>
+    public static void NetworkChanged(Form form, string handler, bool available)
+    {
+        object args = Activator.CreateInstance(typeof(NetworkAvailabilityEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { available }, null);
+        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { null, args });
+    }
+
+    /// <summary>The objects whose handlers Mono's NetworkChange calls when network availability changes.</summary>
+    public static object[] NetworkSubscribers()
+    {
+        object change = typeof(NetworkChange).GetField("networkChange", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Delegate handlers = change == null ? null : (Delegate)change.GetType().GetField("AvailabilityChanged", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(change);
+        return handlers == null ? new object[0] : handlers.GetInvocationList().Select(d => d.Target).ToArray();
     }
 }
 
