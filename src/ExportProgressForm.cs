@@ -107,7 +107,10 @@ public sealed partial class ExportProgressForm : Form
             // Puts the button back to "Pause" so the next click suspends the worker rather than
             // resuming it.
             this.Invoke(new MethodInvoker(U_BtnMigrationID));
-            MigrationThread.Resume();
+            // Only a worker that is still suspended is resumed: the user may have resumed it
+            // already, or it may have finished.
+            if ((MigrationThread.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) != 0)
+                MigrationThread.Resume();
 
             if (IsLog)
             {
@@ -121,7 +124,8 @@ public sealed partial class ExportProgressForm : Form
         {
             // Sets the button to "Resume" so the next click resumes the thread suspended below.
             this.Invoke(new MethodInvoker(U_BtnMigrationSTOP));
-            MigrationThread.Suspend();
+            if (MigrationThread.IsAlive)
+                MigrationThread.Suspend();
 
             if (IsLog)
             {
@@ -145,10 +149,12 @@ public sealed partial class ExportProgressForm : Form
 
     private void btnCancle_Click(object sender, EventArgs e)
     {
-        // Cancel acts only when ThreadState is exactly Running. In any other state, such as
-        // Suspended after Pause, the click does nothing.
-        if (MigrationThread != null && MigrationThread.ThreadState == ThreadState.Running)
+        // Cancel acts in any state of the worker. A worker suspended by Pause or network loss is
+        // resumed first, since a suspended thread cannot take the abort.
+        if (MigrationThread != null)
         {
+            if ((MigrationThread.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) != 0)
+                MigrationThread.Resume();
             // Abort raises ThreadAbortException in the worker. The catch (Exception) blocks there
             // catch it, but the runtime re-raises it at the end of each catch, so the job still
             // stops.
@@ -181,7 +187,8 @@ public sealed partial class ExportProgressForm : Form
                 }
             }
             btnMigrationID.Text = "Resume";
-            MigrationThread.Suspend();
+            if (MigrationThread.IsAlive)
+                MigrationThread.Suspend();
         }
         else
         {
@@ -193,8 +200,19 @@ public sealed partial class ExportProgressForm : Form
                 }
             }
             btnMigrationID.Text = "Pause";
-            MigrationThread.Resume();
+            if (MigrationThread.IsAlive)
+                MigrationThread.Resume();
         }
+    }
+
+    /// <summary>
+    /// The network event is static, so the form leaves it when it closes; otherwise the event would
+    /// keep the form alive and call Invoke on it after it is gone.
+    /// </summary>
+    protected override void OnFormClosed(FormClosedEventArgs e)
+    {
+        NetworkChange.NetworkAvailabilityChanged -= new NetworkAvailabilityChangedEventHandler(NetworkStatusChange);
+        base.OnFormClosed(e);
     }
     #endregion
     #region Execution converting Mode
@@ -363,8 +381,11 @@ public sealed partial class ExportProgressForm : Form
                         foreach (TreeNode treeNode in _treeView.Nodes[0].Nodes)
                             MigrateNodeToMailbox(treeNode, clientEWS.GetFolderInfo(clientEWS.MailboxInfo.RootUri));
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        if (ex.Message != StringTable.aso(40041588))
+                            errorLogList.ShowDialog();
+                        return;
                     }
                 }
                 else
@@ -377,8 +398,11 @@ public sealed partial class ExportProgressForm : Form
                         foreach (TreeNode treeNode in _treeView.Nodes[0].Nodes)
                             MigrateCheckedNode(treeNode, newFolder);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        if (ex.Message != StringTable.aso(40041588))
+                            errorLogList.ShowDialog();
+                        return;
                     }
                 }
             }
@@ -812,20 +836,17 @@ public sealed partial class ExportProgressForm : Form
                 {
                     try
                     {
-                        // If AddSubFolder throws, the fallback searches the new store by the
-                        // source folder's name and entry ID.
+                        // If AddSubFolder throws because the parent already holds a folder of
+                        // that name, the items go into that folder.
                         pstFolder = parentFolder.AddSubFolder(selectedDisplayName);
                     }
                     catch (Exception)
                     {
-                        FindSelectedFolder(personalStorage.RootFolder);
-                        pstFolder = selectedFolderInfo;
+                        pstFolder = parentFolder.GetSubFolder(selectedDisplayName);
                     }
                 }
 
-                // This must run after the destination folder has been chosen. The AddSubFolder
-                // fallback above also writes selectedFolderInfo, and this call replaces it with
-                // the source folder whose messages are read below.
+                // This finds the source folder whose messages are read below.
                 FindSelectedFolder(_pstFile.RootFolder);
                 this.Invoke(new MethodInvoker(MaxPrgBarMigrationCDF1));
                 foreach (MapiMessage mapiMessage in selectedFolderInfo.EnumerateMapiMessages())
@@ -939,6 +960,7 @@ public sealed partial class ExportProgressForm : Form
                             // Saving to a MemoryStream and loading it back hands AppendMessage a
                             // MailMessage for a non-mail item.
                             calendarItem.Save(calendarStream, AppointmentSaveFormat.Msg);
+                            calendarStream.Position = 0;
                             mailMessage = MailMessage.Load(calendarStream);
                         }
                         else if (selectedFolderInfo.ContainerClass == StringTable.aso(40041751))
@@ -946,6 +968,7 @@ public sealed partial class ExportProgressForm : Form
                             MapiContact mapiContact = (MapiContact)progress.message.ToMapiMessageItem();
                             MemoryStream contactStream = new MemoryStream();
                             mapiContact.Save(contactStream, ContactSaveFormat.Mht);
+                            contactStream.Position = 0;
                             mailMessage = MailMessage.Load(contactStream);
                         }
                         else if (selectedFolderInfo.ContainerClass == StringTable.aso(40041761))
@@ -953,6 +976,7 @@ public sealed partial class ExportProgressForm : Form
                             MapiJournal mapiJournal = (MapiJournal)progress.message.ToMapiMessageItem();
                             MemoryStream journalStream = new MemoryStream();
                             mapiJournal.Save(journalStream);
+                            journalStream.Position = 0;
                             mailMessage = MailMessage.Load(journalStream);
                         }
                         else if (selectedFolderInfo.ContainerClass == StringTable.aso(40041779))
@@ -960,6 +984,7 @@ public sealed partial class ExportProgressForm : Form
                             MapiNote mapiNote = (MapiNote)progress.message.ToMapiMessageItem();
                             MemoryStream noteStream = new MemoryStream();
                             mapiNote.Save(noteStream, NoteSaveFormat.Msg);
+                            noteStream.Position = 0;
                             mailMessage = MailMessage.Load(noteStream);
                         }
                         else if (selectedFolderInfo.ContainerClass == StringTable.aso(40041822))
@@ -1217,6 +1242,7 @@ public sealed partial class ExportProgressForm : Form
                             MapiCalendar calendarItem = (MapiCalendar)progress.message.ToMapiMessageItem();
                             MemoryStream calendarStream = new MemoryStream();
                             calendarItem.Save(calendarStream, AppointmentSaveFormat.Msg);
+                            calendarStream.Position = 0;
                             mailMessage = MailMessage.Load(calendarStream);
                         }
                         else if (selectedFolderInfo.ContainerClass == StringTable.aso(40041751))
@@ -1224,6 +1250,7 @@ public sealed partial class ExportProgressForm : Form
                             MapiContact mapiContact = (MapiContact)progress.message.ToMapiMessageItem();
                             MemoryStream contactStream = new MemoryStream();
                             mapiContact.Save(contactStream, ContactSaveFormat.Mht);
+                            contactStream.Position = 0;
                             mailMessage = MailMessage.Load(contactStream);
                         }
                         else if (selectedFolderInfo.ContainerClass == StringTable.aso(40041761))
@@ -1231,6 +1258,7 @@ public sealed partial class ExportProgressForm : Form
                             MapiJournal mapiJournal = (MapiJournal)progress.message.ToMapiMessageItem();
                             MemoryStream journalStream = new MemoryStream();
                             mapiJournal.Save(journalStream);
+                            journalStream.Position = 0;
                             mailMessage = MailMessage.Load(journalStream);
                         }
                         else if (selectedFolderInfo.ContainerClass == StringTable.aso(40041779))
@@ -1238,6 +1266,7 @@ public sealed partial class ExportProgressForm : Form
                             MapiNote mapiNote = (MapiNote)progress.message.ToMapiMessageItem();
                             MemoryStream noteStream = new MemoryStream();
                             mapiNote.Save(noteStream, NoteSaveFormat.Msg);
+                            noteStream.Position = 0;
                             mailMessage = MailMessage.Load(noteStream);
                         }
                         else if (selectedFolderInfo.ContainerClass == StringTable.aso(40041822))
@@ -1589,8 +1618,16 @@ public sealed partial class ExportProgressForm : Form
                     ewsClient.AppendMessage(calendarFolder.Uri, mailMessage);
                     this.Invoke(progress.folderExport.stepInvoker ?? (progress.folderExport.stepInvoker = new MethodInvoker(progress.folderExport.StepCalendarItemProgress)));
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    if (IsLog)
+                    {
+                        using (StreamWriter logWriter = new StreamWriter(GetLogPath(), true))
+                        {
+                            logWriter.WriteLine(DateTime.Now + StringTable.aso(40041959) + progress.message.Subject +
+                                StringTable.aso(40041687) + jobCounter + StringTable.aso(40041726) + ex.Message);
+                        }
+                    }
                 }
                 jobCounter++;
             }

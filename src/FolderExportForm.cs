@@ -279,6 +279,7 @@ public sealed class FolderExportForm : System.Windows.Forms.Form
 	void btnStart_Conversion(object sender, EventArgs e)
 	{
 		// Must run before the checks below, since the last branch reads the flag it sets.
+		flag = false;
 		Test_Node_Check(treeView1.Nodes[0]);
 		if(chkfileatt.Checked==true && txtfilepath.Text == string.Empty ){
 		       MessageBox.Show("Write Label Name ", "Write PST Utility",MessageBoxButtons.OK,MessageBoxIcon.Information);
@@ -358,6 +359,7 @@ public sealed class FolderExportForm : System.Windows.Forms.Form
 			{  
 				// Single mode re-tests the selection after the source dialog, since the user may
 				// have cleared every folder meanwhile.
+				flag = false;
 				Test_Node_Check(treeView1.Nodes[0]);
 				if(flag)
 				{
@@ -450,8 +452,8 @@ public sealed class FolderExportForm : System.Windows.Forms.Form
 				Test_Node_Check(tn1);
 			}
 		}
-		// The flag is only ever set here, never cleared; a subtree with no checked children leaves
-		// it as it was.
+		// The flag is only set here, and its callers clear it first; a subtree with no checked
+		// children leaves it as it was.
 		if(count > 0 )
 		{
 			flag = true;

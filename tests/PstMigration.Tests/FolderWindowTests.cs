@@ -71,12 +71,13 @@ public class FolderWindowTests
     }
 
     [Fact]
-    public void StartRefusesAnEmptySelectionAndAnEmptyLabel()
+    public void StartRefusesAnEmptySelectionEvenAfterAStartAndAnEmptyLabel()
     {
         using (DialogWatcher watcher = new DialogWatcher().OnMessageBox().On<ActivationForm>(form => form.Close())
             .On<FolderExportForm>(window =>
             {
                 DialogWatcher.Find<CheckBox>(window, "chkSepFile").Checked = false;
+                DialogWatcher.Find<Button>(window, "btnMigrate").PerformClick();
                 DialogWatcher.Find<RadioButton>(window, "rbtnSingle").Checked = true;
                 DialogWatcher.Find<Button>(window, "btnMigrate").PerformClick();
                 DialogWatcher.Find<RadioButton>(window, "rdNewlocation").Checked = true;
@@ -86,7 +87,7 @@ public class FolderWindowTests
             }))
         {
             Assert.Equal(0, Start(SamplePst));
-            Assert.Equal(new[] { "FolderExportForm", "MessageBox:40040133", "MessageBox:Write Label Name " }, watcher.Seen);
+            Assert.Equal(new[] { "FolderExportForm", "ActivationForm", "MessageBox:40040133", "MessageBox:Write Label Name " }, watcher.Seen);
         }
     }
 }

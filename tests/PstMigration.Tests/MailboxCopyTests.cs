@@ -55,8 +55,10 @@ public class MailboxCopyTests
     {
         using (Workspace work = new Workspace())
         {
-            Assert.Equal(DialogResult.OK, CopyAll(work, work.Pst("a.pst", Folders), label: "Old mail"));
+            string meetings = "<folder name=\"Meetings\" class=\"" + StringTable.aso(40041737) + "\"><message class=\"IPM.Appointment\" subject=\"Review\" end=\"2024-03-05T11:00:00\"/></folder>";
+            Assert.Equal(DialogResult.OK, CopyAll(work, work.Pst("a.pst", Folders + meetings), label: "Old mail"));
             string labelled = Path.Combine(work.Mailbox(), "Old mail");
+            Assert.Equal(new[] { "Review" }, work.Subjects(Path.Combine(labelled, "Meetings")));
             Assert.Equal(new[] { "Read one", "Unread one" }, work.Subjects(Path.Combine(labelled, "Inbox")));
             Assert.Equal(new[] { "Plan" }, work.Subjects(Path.Combine(labelled, "Inbox", "Projects")));
             Assert.Equal(new[] { "Sent" }, work.Subjects(Path.Combine(labelled, "Sent Items")));
@@ -82,35 +84,51 @@ public class MailboxCopyTests
     }
 
     [Fact]
-    public void DestinationFolderPlacementShowsTheErrorDialogAndCopiesNothing()
+    public void FolderErrorsShowTheErrorDialogCopyNothingAndLeaveTheFormOpen()
     {
         using (Workspace work = new Workspace())
-        using (DialogWatcher watcher = new DialogWatcher().On<ErrorDialog>(dialog =>
         {
-            dialog.Close();
-            Application.OpenForms.OfType<ExportProgressForm>().Single().BeginInvoke(new MethodInvoker(Application.OpenForms.OfType<ExportProgressForm>().Single().Close));
-        }))
-        {
-            DialogResult result = Copy(work, work.Pst("a.pst", Folders), StringTable.aso(40040196), StringTable.aso(40040222), existing: false, destinationFolder: true);
-            Assert.NotEqual(DialogResult.OK, result);
-            Assert.Equal(new[] { "ErrorDialog" }, watcher.Seen);
+            Exception networkError = null;
+            using (DialogWatcher watcher = new DialogWatcher().On<ErrorDialog>(dialog =>
+            {
+                dialog.Close();
+                ExportProgressForm progress = Application.OpenForms.OfType<ExportProgressForm>().Single();
+                progress.BeginInvoke(new MethodInvoker(() =>
+                {
+                    DialogWatcher.AwaitWorker(progress, "MigrationThread");
+                    networkError = networkError ?? Record.Exception(() => DialogWatcher.NetworkChanged(progress, "NetworkStatusChange", true));
+                    progress.Close();
+                }));
+            }))
+            {
+                string pst = work.Pst("a.pst", Folders);
+                Assert.NotEqual(DialogResult.OK, Copy(work, pst, StringTable.aso(40040196), StringTable.aso(40040222), existing: false, destinationFolder: true));
+                File.WriteAllText(Path.Combine(work.Mailbox(), "Blocked"), "a file where the label folder would go");
+                Assert.NotEqual(DialogResult.OK, CopyAll(work, pst, label: "Blocked"));
+                Assert.Equal(new[] { "ErrorDialog", "ErrorDialog" }, watcher.Seen);
+            }
+            Assert.Null(networkError);
             Assert.Empty(Directory.GetFiles(work.Mailbox(), "*.eml", SearchOption.AllDirectories));
+            Assert.DoesNotContain(DialogWatcher.NetworkSubscribers(), subscriber => subscriber is ExportProgressForm);
         }
     }
 
     [Fact]
-    public void DateFilterKeepsWholeDaysAtBothEndsAndTheLogGetsItsLines()
+    public void DateFilterKeepsWholeDaysAtBothEndsAndTheLogGetsItsLinesAndFailedItems()
     {
         using (Workspace work = new Workspace())
         {
             string pst = work.Pst("a.pst", "<folder name=\"Inbox\"><message subject=\"Before\" date=\"2024-02-29T23:59:00\"/>" +
                 "<message subject=\"First day late\" date=\"2024-03-01T23:30:00\"/><message subject=\"Last day\" date=\"2024-03-31T23:59:00\"/>" +
-                "<message subject=\"After\" date=\"2024-04-01T00:10:00\"/></folder>");
+                "<message subject=\"After\" date=\"2024-04-01T00:10:00\"/></folder><folder name=\"" + StringTable.aso(40026349) + "\"><message subject=\"Unplaced\"/></folder>");
             string logs = Path.Combine(work.Dir, "logs");
             Assert.Equal(DialogResult.OK, CopyAll(work, pst, dates: true, from: new DateTime(2024, 3, 1, 12, 0, 0), to: new DateTime(2024, 3, 31, 8, 0, 0), log: true, destination: logs));
             Assert.Equal(new[] { "First day late", "Last day" }, work.Subjects(Path.Combine(work.Mailbox(), "Inbox")));
             string log = Directory.GetFiles(work.Dir, "logs" + StringTable.aso(40041047) + "*").Single();
-            Assert.Equal(new[] { StringTable.aso(40041388), StringTable.aso(40041420) }, File.ReadAllLines(log).Select(l => l.Substring(l.Length - 8)));
+            string[] lines = File.ReadAllLines(log);
+            Assert.Equal(new[] { StringTable.aso(40041388), StringTable.aso(40041420) }, new[] { lines[0], lines[2] }.Select(l => l.Substring(l.Length - 8)));
+            Assert.Contains(StringTable.aso(40041959) + "Unplaced" + StringTable.aso(40041687) + "0" + StringTable.aso(40041726), lines[1]);
+            Assert.Equal(3, lines.Length);
         }
     }
 

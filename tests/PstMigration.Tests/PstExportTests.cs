@@ -18,16 +18,17 @@ public class PstExportTests
         "<folder name=\"Archive\"><folder name=\"2023\"><message subject=\"Old\" date=\"2023-05-01T08:00:00\"/></folder></folder>";
 
     /// <summary>Exports in single mode with Inbox (all but Skipped) and Archive/2023 checked; gives the new file's tree.</summary>
-    private static string[] ExportChecked(Workspace work, string pstPath, bool trial = false, bool dates = false, DateTime from = default(DateTime), DateTime to = default(DateTime))
+    private static string[] ExportChecked(Workspace work, string pstPath, bool trial = false, bool dates = false, DateTime from = default(DateTime), DateTime to = default(DateTime),
+        Action<TreeView> check = null)
     {
         string destination = Directory.CreateDirectory(Path.Combine(work.Dir, "out")).FullName;
-        DialogResult result = MailboxCopyTests.Copy(work, pstPath, StringTable.aso(40040302), StringTable.aso(40041426), tree =>
+        DialogResult result = MailboxCopyTests.Copy(work, pstPath, StringTable.aso(40040302), StringTable.aso(40041426), check ?? (tree =>
         {
             tree.Nodes[0].Checked = false;
             tree.Nodes[0].Nodes[0].Checked = true;
             tree.Nodes[0].Nodes[0].Nodes[1].Checked = false;
             tree.Nodes[0].Nodes[1].Nodes[0].Checked = true;
-        }, trial, dates: dates, from: from, to: to, destination: destination);
+        }), trial, dates: dates, from: from, to: to, destination: destination);
         Assert.Equal(DialogResult.OK, result);
         string created = Directory.GetFiles(work.Dir, "out" + StringTable.aso(40041083) + "a" + StringTable.aso(40041444) + "*" + StringTable.aso(40026991)).Single();
         using (PersonalStorage pst = PersonalStorage.FromStream(File.OpenRead(created)))
@@ -47,6 +48,24 @@ public class PstExportTests
         {
             string[] tree = ExportChecked(work, work.Pst("a.pst", Folders));
             Assert.Equal(new[] { "Inbox: Hello", "Inbox/Projects: Plan", "2023: Old" }, tree);
+        }
+    }
+
+    [Fact]
+    public void CheckedFoldersOfTheSameNameGoIntoOneFolderOfTheNewPstAndTheSourceStaysAsItWas()
+    {
+        using (Workspace work = new Workspace())
+        {
+            string pst = work.Pst("a.pst", "<folder name=\"Inbox\"><message subject=\"Hello\"/></folder><folder name=\"Inbox\"><message subject=\"Again\"/></folder>");
+            string source = File.ReadAllText(pst);
+            string[] tree = ExportChecked(work, pst, check: view =>
+            {
+                view.Nodes[0].Checked = false;
+                view.Nodes[0].Nodes[0].Checked = true;
+                view.Nodes[0].Nodes[1].Checked = true;
+            });
+            Assert.Equal(new[] { "Inbox: Hello, Again" }, tree);
+            Assert.Equal(source, File.ReadAllText(pst));
         }
     }
 
