@@ -73,8 +73,10 @@ public sealed partial class MailboxMigrationForm : Form
             // Invoke is synchronous, so the button reads "Pause" before the worker continues. The
             // next click then pauses rather than resumes.
             this.Invoke(new MethodInvoker(AsyncConnEnable));
-            // Resumes the process
-            t.Resume();
+            // Resumes the process, if it is still suspended: the user may have resumed it
+            // already, or it may have finished.
+            if ((t.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) != 0)
+                t.Resume();
 
             //Logs network availability changing of data
             if (isLog)
@@ -91,7 +93,8 @@ public sealed partial class MailboxMigrationForm : Form
             // the user resumes it.
             this.Invoke(new MethodInvoker(AsyncConnDisable));
             // Stops the process
-            t.Suspend();
+            if (t.IsAlive)
+                t.Suspend();
 
             //Logs network availability changing of data
             if (isLog)
@@ -120,10 +123,15 @@ public sealed partial class MailboxMigrationForm : Form
     // Cancels process
     private void btnStop_Click(object sender, EventArgs e)
     {
-        // Abort is issued only when the state is exactly Running. The form still closes with Abort
-        // as its result in every case.
-        if ((t != null) && (t.ThreadState == ThreadState.Running))
+        // Abort is issued in any state of the worker. A worker suspended by Pause or network loss
+        // is resumed first, since a suspended thread cannot take the abort. The form closes with
+        // Abort as its result in every case.
+        if (t != null)
+        {
+            if ((t.ThreadState & (ThreadState.Suspended | ThreadState.SuspendRequested)) != 0)
+                t.Resume();
             t.Abort();
+        }
 
         DialogResult = DialogResult.Abort;
         this.Close();
@@ -167,7 +175,7 @@ public sealed partial class MailboxMigrationForm : Form
 
                     // The file is opened read-only and shares read access, so other readers may
                     // hold it open during the migration.
-                    FileStream fs = new FileStream(MBD.GetFirst(), FileMode.Open, FileAccess.Read, FileShare.Read);
+                    using (FileStream fs = new FileStream(MBD.GetFirst(), FileMode.Open, FileAccess.Read, FileShare.Read))
                     using (PersonalStorage persStrDest = PersonalStorage.FromStream(fs))
                     {
                         // Branches are tested in order and the first match wins. The mail and
@@ -175,20 +183,20 @@ public sealed partial class MailboxMigrationForm : Form
                         // chkDest is consulted only when neither flag is set.
                         if (chkMailSelect && !chkCntSelect)
                         {
-                            ExportCalendarExchange(destInfo, persStrDest.GetPredefinedFolder(StandardIpmFolder.Inbox));
+                            ExportCalendarExchange(destInfo, persStrDest.GetPredefinedFolder(StandardIpmFolder.Appointments));
                             // The counter counts mailboxes, not items, and is incremented once per
                             // pair however many items were copied.
                             MboxSuccessfullyMigrated += 1;
                         }
                         else if (chkCntSelect && !chkMailSelect)
                         {
-                            ExportContactExchange(destInfo, persStrDest.GetPredefinedFolder(StandardIpmFolder.Journal));
+                            ExportContactExchange(destInfo, persStrDest.GetPredefinedFolder(StandardIpmFolder.Contacts));
                             MboxSuccessfullyMigrated += 1;
                         }
                         else if (chkCntSelect && chkMailSelect)
                         {
-                            ExportContactExchange(destInfo, persStrDest.GetPredefinedFolder(StandardIpmFolder.Journal));
-                            ExportCalendarExchange(destInfo, persStrDest.GetPredefinedFolder(StandardIpmFolder.Inbox));
+                            ExportContactExchange(destInfo, persStrDest.GetPredefinedFolder(StandardIpmFolder.Contacts));
+                            ExportCalendarExchange(destInfo, persStrDest.GetPredefinedFolder(StandardIpmFolder.Appointments));
                             MboxSuccessfullyMigrated += 1;
                         }
                         else if (chkResume)
@@ -264,6 +272,7 @@ public sealed partial class MailboxMigrationForm : Form
                                     {
                                         ExportAllFolder(EwsClient.MailboxInfo, folder, dfder);
                                     }
+                                    MboxSuccessfullyMigrated += 1;
                                 }
                                 else
                                 {
@@ -297,6 +306,11 @@ public sealed partial class MailboxMigrationForm : Form
                                     {
                                         dest = EwsClient.CreateFolder(rootFolder.Uri, chkDest);
                                     }
+                                    foreach (FolderInfo folder in persStrDest.RootFolder.EnumerateFolders())
+                                    {
+                                        ExportAllFolder(EwsClient.MailboxInfo, folder, dest);
+                                    }
+                                    MboxSuccessfullyMigrated += 1;
                                 }
                                 else
                                 {
@@ -850,6 +864,7 @@ public sealed partial class MailboxMigrationForm : Form
                         calendarItem = (MapiCalendar)item.ToMapiMessageItem();
                         MemoryStream stream = new MemoryStream();
                         calendarItem.Save(stream, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                        stream.Position = 0;
                         message = Aspose.Email.MailMessage.Load(stream);
                     }
                     else if (folderInfo.ContainerClass == "IPF.Contact")
@@ -857,6 +872,7 @@ public sealed partial class MailboxMigrationForm : Form
                         MapiContact contactItem = (MapiContact)item.ToMapiMessageItem();
                         MemoryStream stream = new MemoryStream();
                         contactItem.Save(stream, Aspose.Email.Mapi.ContactSaveFormat.VCard);
+                        stream.Position = 0;
                         message = Aspose.Email.MailMessage.Load(stream);
                     }
                     else if (folderInfo.ContainerClass == "IPF.Journal")
@@ -864,6 +880,7 @@ public sealed partial class MailboxMigrationForm : Form
                         MapiJournal journalItem = (MapiJournal)item.ToMapiMessageItem();
                         MemoryStream stream = new MemoryStream();
                         journalItem.Save(stream);
+                        stream.Position = 0;
                         message = Aspose.Email.MailMessage.Load(stream);
                     }
                     else if (folderInfo.ContainerClass == "IPF.StickyNote")
@@ -871,6 +888,7 @@ public sealed partial class MailboxMigrationForm : Form
                         MapiNote noteItem = (MapiNote)item.ToMapiMessageItem();
                         MemoryStream stream = new MemoryStream();
                         noteItem.Save(stream, Aspose.Email.Mapi.NoteSaveFormat.Msg);
+                        stream.Position = 0;
                         message = Aspose.Email.MailMessage.Load(stream);
                     }
                     else if (folderInfo.ContainerClass == "IPF.Task")
@@ -878,6 +896,7 @@ public sealed partial class MailboxMigrationForm : Form
                         MapiTask mapiTaskItem = (MapiTask)item.ToMapiMessageItem();
                         MemoryStream stream = new MemoryStream();
                         mapiTaskItem.Save(stream, Aspose.Email.Mapi.TaskSaveFormat.Msg);
+                        stream.Position = 0;
                         message = Aspose.Email.MailMessage.Load(stream);
                     }
                     else
@@ -1028,6 +1047,7 @@ public sealed partial class MailboxMigrationForm : Form
                     {
                         MemoryStream stream = new MemoryStream();
                         contactItem.Save(stream, Aspose.Email.Mapi.ContactSaveFormat.VCard);
+                        stream.Position = 0;
                         Aspose.Email.MailMessage message = Aspose.Email.MailMessage.Load(stream);
                         EwsClient.AppendMessage(dForderPath.Uri, message);
                     }
@@ -1122,6 +1142,7 @@ public sealed partial class MailboxMigrationForm : Form
                     // The Msg form is produced before the filter runs, so it exists for either
                     // target whether or not the item passes.
                     calendarItem.Save(stream, Aspose.Email.Calendar.AppointmentSaveFormat.Msg);
+                    stream.Position = 0;
 
                     if (chkDateFilter)
                     {
@@ -1220,7 +1241,8 @@ public sealed partial class MailboxMigrationForm : Form
                 }
             }
             btnResume.Text = "Resume";
-            t.Suspend();
+            if (t.IsAlive)
+                t.Suspend();
         }
         else
         {
@@ -1233,11 +1255,22 @@ public sealed partial class MailboxMigrationForm : Form
                 }
             }
             btnResume.Text = "Pause";
-            t.Resume();
+            if (t.IsAlive)
+                t.Resume();
         }
     }
 
     #endregion
+
+    /// <summary>
+    /// The network event is static, so the form leaves it when it closes; otherwise the event would
+    /// keep the form alive and call Invoke on it after it is gone.
+    /// </summary>
+    protected override void OnFormClosed(FormClosedEventArgs e)
+    {
+        NetworkChange.NetworkAvailabilityChanged -= NetworkChange_NetworkAvailabilityChanged;
+        base.OnFormClosed(e);
+    }
 
     protected override void Dispose(bool disposing)
     {
