@@ -74,7 +74,10 @@ public class MailboxMigrationTests
             Thread worker = (Thread)DialogWatcher.Field(busy, "t");
             DialogWatcher.Find<Button>(busy, "btnResume").PerformClick();
             DialogWatcher.Find<Button>(busy, "btnStop").PerformClick();
-            Assert.True(worker.Join(10000));
+            DateTime limit = DateTime.Now.AddSeconds(10);
+            while (worker.IsAlive && DateTime.Now < limit)
+                Application.DoEvents();
+            Assert.False(worker.IsAlive);
             Assert.Equal(DialogResult.Abort, busy.DialogResult);
 
             MailboxMigrationForm done = Form(work.SignIn(), work.Pst("a.pst", ImportTests.Folders), true, "");
