@@ -25,7 +25,10 @@ public class MailboxCopyTests
         {
             TreeView tree = Workspace.FolderWindowTree(pst, pstPath);
             check?.Invoke(tree);
-            return new ExportProgressForm(work.SignIn(), pst, tree, pstPath, mode, option, trial, existing, label, dates, from, to, log, destination, destinationFolder).ShowDialog();
+            ExportProgressForm form = new ExportProgressForm(work.SignIn(), pst, tree, pstPath, mode, option, trial, existing, label, dates, from, to, log, destination, destinationFolder);
+            DialogResult result = form.ShowDialog();
+            DialogWatcher.AwaitWorker(form, "MigrationThread");
+            return result;
         }
     }
 
