@@ -296,8 +296,16 @@ public sealed partial class ExportProgressForm : Form
             else
             {
                 ExchangeFolderInfo newFolder = new ExchangeFolderInfo();
-                if (!clientEWS.FolderExists(clientEWS.MailboxInfo.RootUri, _NewFoldName, out newFolder))
-                    newFolder = clientEWS.CreateFolder(clientEWS.MailboxInfo.RootUri, _NewFoldName);
+                try
+                {
+                    if (!clientEWS.FolderExists(clientEWS.MailboxInfo.RootUri, _NewFoldName, out newFolder))
+                        newFolder = clientEWS.CreateFolder(clientEWS.MailboxInfo.RootUri, _NewFoldName);
+                }
+                catch (Exception)
+                {
+                    errorLogList.ShowDialog();
+                    return;
+                }
                 ContactsAndCalendarFolder = newFolder;
                 foreach (TreeNode treeNode in _treeView.Nodes[0].Nodes)
                     MigrateCheckedNode(treeNode, newFolder);

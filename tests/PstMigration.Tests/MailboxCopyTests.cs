@@ -99,6 +99,8 @@ public class MailboxCopyTests
                 progress.BeginInvoke(new MethodInvoker(() =>
                 {
                     DialogWatcher.AwaitWorker(progress, "MigrationThread");
+                    if (!progress.Visible)
+                        return;
                     networkError = networkError ?? Record.Exception(() => DialogWatcher.NetworkChanged(progress, "NetworkStatusChange", true));
                     progress.Close();
                 }));
@@ -108,7 +110,8 @@ public class MailboxCopyTests
                 Assert.NotEqual(DialogResult.OK, Copy(work, pst, StringTable.aso(40040196), StringTable.aso(40040222), existing: false, destinationFolder: true));
                 File.WriteAllText(Path.Combine(work.Mailbox(), "Blocked"), "a file where the label folder would go");
                 Assert.NotEqual(DialogResult.OK, CopyAll(work, pst, label: "Blocked"));
-                Assert.Equal(new[] { "ErrorDialog", "ErrorDialog" }, watcher.Seen);
+                Copy(work, pst, StringTable.aso(40040302), StringTable.aso(40040222), label: "Blocked");
+                Assert.Equal(new[] { "ErrorDialog", "ErrorDialog", "ErrorDialog" }, watcher.Seen);
             }
             Assert.Null(networkError);
             Assert.Empty(Directory.GetFiles(work.Mailbox(), "*.eml", SearchOption.AllDirectories));
