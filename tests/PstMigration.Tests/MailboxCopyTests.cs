@@ -87,7 +87,7 @@ public class MailboxCopyTests
     }
 
     [Fact]
-    public void FolderErrorsShowTheErrorDialogCopyNothingAndLeaveTheFormOpen()
+    public void FolderErrorsShowTheErrorDialogAndCopyNothing()
     {
         using (Workspace work = new Workspace())
         {
