@@ -74,9 +74,7 @@ public class MailboxMigrationTests
             Thread worker = (Thread)DialogWatcher.Field(busy, "t");
             DialogWatcher.Find<Button>(busy, "btnResume").PerformClick();
             DialogWatcher.Find<Button>(busy, "btnStop").PerformClick();
-            DateTime limit = DateTime.Now.AddSeconds(10);
-            while (worker.IsAlive && DateTime.Now < limit)
-                Application.DoEvents();
+            DialogWatcher.AwaitWorker(busy, "t");
             Assert.False(worker.IsAlive);
             Assert.Equal(DialogResult.Abort, busy.DialogResult);
 

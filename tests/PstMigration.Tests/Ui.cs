@@ -80,11 +80,12 @@ internal sealed class DialogWatcher : IDisposable
         return (T)parent.Controls.Find(name, true).Single();
     }
 
-    /// <summary>Pumps the form's thread until the worker thread in that field has ended.</summary>
+    /// <summary>Pumps the form's thread until the worker thread in that field has ended, or ten seconds have passed.</summary>
     public static void AwaitWorker(Form form, string field)
     {
         Thread worker = (Thread)Field(form, field);
-        while (worker.IsAlive)
+        DateTime limit = DateTime.Now.AddSeconds(10);
+        while (worker.IsAlive && DateTime.Now < limit)
             Application.DoEvents();
     }
 
